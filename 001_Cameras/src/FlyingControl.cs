@@ -177,7 +177,7 @@ public class FlyingControl : MonoBehaviour
         if(other.transform.CompareTag("fire")&& fireEffect)
         {
             fireEffect = false;
-            GetComponent<HealthManager>().ApplyDamage(5);
+            GetComponent<healthController>().healthDeduct(5);
             GetComponent<Animator>().SetTrigger("hit");
             Invoke("fireHealthWait", 1);
         }

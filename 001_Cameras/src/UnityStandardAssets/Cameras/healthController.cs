@@ -47,9 +47,9 @@ namespace UnityStandardAssets.Cameras
                
                 if (!isPlayer)
                 {
-                    // Every non-player is expected to carry enemyRobotAI, since it is read without
+                    // Every non-player is expected to carry EnemyAI, since it is read without
                     // a check here.
-                    gameObject.GetComponent<enemyRobotAI>().isAlert = true;
+                    gameObject.GetComponent<EnemyAI>().isAlert = true;
                 }
 
                 isHit = false;
@@ -64,9 +64,9 @@ namespace UnityStandardAssets.Cameras
                         anim.SetTrigger("dead");
 
 
-                        if (GetComponent<enemyRobotAI>())
+                        if (GetComponent<EnemyAI>())
                         {
-                            GetComponent<enemyRobotAI>().enabled = false;
+                            GetComponent<EnemyAI>().enabled = false;
                         }
 
 

@@ -258,8 +258,8 @@ namespace UnityStandardAssets.Cameras
             gameData.AddCoins(1000);
             CashWallet.text = "Total Cash: $" + gameData.GetCoins().ToString();
 
-            enemyRobotAI[] bots = FindObjectsOfType<enemyRobotAI>();
-            foreach(enemyRobotAI er in bots)
+            EnemyAI[] bots = FindObjectsOfType<EnemyAI>();
+            foreach(EnemyAI er in bots)
             {
                 er.gameObject.SetActive(false);
             }

@@ -40,6 +40,7 @@ namespace UnityStandardAssets.Cameras
             // Kill counters reset per level because Constants values carry over between scenes.
             Constants.enemiesKilled = 0;
             Constants.enemyCoptersKilled = 0;
+            Constants.levelComplete = false;
 
             hud = FindObjectOfType<hudscript>();
 
@@ -100,7 +101,7 @@ namespace UnityStandardAssets.Cameras
             RifleObj.transform.position = levelDef.RiflePos.position;
 
             instructions.text = levelDef.mainString;
-            Player[Constants.selectedCharacter].GetComponent<HealthManager>().maxHealth = levelDef.playerHealth;
+            Player[Constants.selectedCharacter].GetComponent<healthController>().power = levelDef.playerHealth;
 
         }
     }

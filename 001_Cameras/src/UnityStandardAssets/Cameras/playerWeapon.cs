@@ -25,7 +25,7 @@ namespace UnityStandardAssets.Cameras
             {
                 other.gameObject.GetComponent<Animator>().SetTrigger("hit");
 
-                other.gameObject.GetComponent<HealthManager>().currentHealth -= 5f;
+                other.gameObject.GetComponent<healthController>().healthDeduct(5f);
                 // Integer Random.Range excludes the upper bound, so index is 0 to 2 and
                 // collisionSounds needs at least three entries.
                 int index = Random.Range(0,3);

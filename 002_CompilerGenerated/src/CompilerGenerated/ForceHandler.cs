@@ -1,0 +1,3 @@
+namespace CompilerGenerated {
+	public delegate void ForceHandler(UnityEngine.Vector3 force);
+}
