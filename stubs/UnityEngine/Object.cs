@@ -70,6 +70,7 @@ namespace UnityEngine
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
+		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
 		// Null public arrays become empty and null public strings "", as the engine's serializer leaves them.
 		public T AddComponent<T>() where T : Component, new()
