@@ -111,7 +111,7 @@ namespace UnityEngine
 
 		static IEnumerable<Collider> Colliders()
 		{
-			return World.Live().SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled).ToArray();
+			return Object.FindObjectsOfType<Collider>().Where(c => c.enabled);
 		}
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius)

@@ -139,7 +139,7 @@ namespace UnityEngine
 
 		static Behaviour[] Running()
 		{
-			return Live().SelectMany(g => g.components).OfType<Behaviour>().Where(b => b.awoken).ToArray();
+			return Object.FindObjectsOfType<Behaviour>().Where(b => b.awoken).ToArray();
 		}
 
 		static bool Runs(Behaviour b) { return !b.dead && b.isEnabled && b.gameObject.inScene && b.gameObject.activeInHierarchy; }
