@@ -45,6 +45,10 @@ public class GameplayTests : Session
 		Assert.True(Shown("gameScreen") && Get<EnemyAI>("Enemy(Clone)").enabled && Get<enemyCopterAI>("enemyCopter").enabled);
 		Run("wait 2.1");
 		Assert.Equal(1, gameData.GetFirstTimeStatus());
+		Run("wait 3");
+		Assert.False(Get<UnityEngine.UI.Image>("ImageFader").enabled);
+		Run("wait 5");
+		Assert.Equal(50f, Get<hudscript>("hud").remTime);
 	}
 
 	[Fact]
@@ -131,6 +135,10 @@ public class GameplayTests : Session
 		Assert.False(Get<EnemyAI>("Enemy(Clone)").enabled);
 		Assert.True(Shown("Player1"));
 		Assert.Equal(0, Constants.enemiesKilled);
+		float timeLeft = Get<UnityEngine.UI.Image>("timeBar").fillAmount;
+		Run("wait 70");
+		Assert.Equal(timeLeft, Get<UnityEngine.UI.Image>("timeBar").fillAmount);
+		Assert.False(Shown("timesUp"));
 	}
 
 	[Fact]
@@ -241,9 +249,10 @@ public class GameplayTests : Session
 		Run("send hud DisplayLevelComplete");
 		Assert.Equal(1000, gameData.GetCoins());
 		Assert.Equal("Total Cash: $1000", Text("CashWallet"));
-		Run("send hud onMenuPressed", "wait 0.04");
-		Assert.True(Interactable("level2"));
-		Assert.False(Interactable("level3"));
+		for (int level = 2; level <= 10; level++) Run("send hud onNextPressed", "wait 0.1", "send hud DisplayLevelComplete");
+		Run("send hud onMenuPressed", "wait 0.04", "send menus OnplayBtn", "wait 0.02", "send character1 SelectPlayer", "wait 0.02");
+		Assert.True(Interactable("level11") && Interactable("missionBtn3"));
+		Assert.False(Interactable("level12") || Interactable("missionBtn4"));
 	}
 
 	[Fact]

@@ -51,6 +51,10 @@ namespace UnityStandardAssets.Cameras
                     // a check here.
                     gameObject.GetComponent<EnemyAI>().isAlert = true;
                 }
+                else
+                {
+                    hud.UpdatHealthBar(power);
+                }
 
                 isHit = false;
 

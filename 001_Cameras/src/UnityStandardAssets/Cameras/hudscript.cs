@@ -32,6 +32,7 @@ namespace UnityStandardAssets.Cameras
         public GameObject SwipeHand;
 
         private bool levelcompleted;
+        private IEnumerator introRoutine, timerRoutine;
 
         public Text ScoreText;
         public Text CashWallet;
@@ -47,7 +48,7 @@ namespace UnityStandardAssets.Cameras
             // levelSpawner.Player.
             player = FindObjectOfType<levelSpawner>().Player[Constants.selectedCharacter];
             Debug.LogError(Constants.selectedCharacter);
-            StartCoroutine(MissionDetailsCameraDisable());
+            StartCoroutine(introRoutine = MissionDetailsCameraDisable());
             lookText.SetActive(true);
             moveText.SetActive(true);
             ConsoliGSSUtills.hideBanner();
@@ -99,6 +100,7 @@ namespace UnityStandardAssets.Cameras
             {
                 Constants.selectedLevel++;
             }
+            Constants.selectedMission = (Constants.selectedLevel - 1) / 5 + 1;
             
             SceneManager.LoadSceneAsync("LoadingScene");
             
@@ -184,7 +186,7 @@ namespace UnityStandardAssets.Cameras
             gameScreen.SetActive(true);
             miniMap.SetActive(true);
 
-            StartCoroutine(timer());
+            StartCoroutine(timerRoutine = timer());
             StartCoroutine(touchDisplayDisable());
 
 
@@ -202,14 +204,14 @@ namespace UnityStandardAssets.Cameras
         /// </summary>
         public void OnDonePressed()
         {
-            
+            StopCoroutine(introRoutine);
             GameObject.Find("MissionDetailsCamera").GetComponent<Camera>().enabled = false;
             GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>().enabled = true;
             btnClicked.Play();
             gameScreen.SetActive(true);
             missionDetails.SetActive(false);
             miniMap.SetActive(true);
-            StartCoroutine(timer());
+            StartCoroutine(timerRoutine = timer());
             StartCoroutine(touchDisplayDisable());
             // The swipe hint flag is only stored on the first play.
             if (gameData.GetFirstTimeStatus() == 0)
@@ -251,9 +253,7 @@ namespace UnityStandardAssets.Cameras
             Time.timeScale = 1;
             ConsoliGSSUtills.showAd(2);
             completeSound.Play();
-            // StopCoroutine with a fresh timer() call does not stop the running timer;
-            // levelcompleted is what blocks the time-up screen.
-            StopCoroutine(timer());
+            StopCoroutine(timerRoutine);
             ScoreText.text = "Cash Earned: $" + 1000;
             gameData.AddCoins(1000);
             CashWallet.text = "Total Cash: $" + gameData.GetCoins().ToString();
@@ -363,7 +363,7 @@ namespace UnityStandardAssets.Cameras
             }
             if(currentHealth <= 0)
             {
-                StopCoroutine(timer());
+                StopCoroutine(timerRoutine);
             }
         }
 
