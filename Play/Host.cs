@@ -56,12 +56,16 @@ public static class Host
 		return GameObject.Find(name) ?? throw new ArgumentException("no active object named " + name);
 	}
 
-	// A button that is not interactable takes no click.
+	// A button that is not interactable takes no click, and an object with colliders no collision while none is
+	// enabled. An argument that is neither a number nor true or false names an active object.
 	static void Send(string name, string method, string arg)
 	{
 		GameObject target = Active(name);
+		if (arg != null && !float.TryParse(arg, out _) && !bool.TryParse(arg, out _)) Active(arg);
 		Button button = target.GetComponent<Button>();
+		Collider[] colliders = target.GetComponents<Collider>();
 		if (button != null && !button.interactable) Console.WriteLine(name + " is not interactable");
+		else if (method.StartsWith("OnCollision") && colliders.Length > 0 && !colliders.Any(c => c.enabled)) Console.WriteLine(name + " has no enabled collider");
 		else if (World.SendMessage(target, method, arg) == 0) Console.WriteLine("no component of " + name + " has " + method);
 	}
 

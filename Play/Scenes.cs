@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
 using UnityStandardAssets.Cameras;
+using UnityStandardAssets.Characters.ThirdPerson;
 using Opsive.ThirdPersonController.UI;
 
 public static class Scenes
@@ -191,14 +192,17 @@ public static class Scenes
 		});
 		GameObject copterPrefab = World.Prefab(() => Copter("EnemyCopter"));
 
-		// Cameras, and what the crosshair ray meets straight ahead.
+		// Cameras, the main one and its zoom behind and above the hero looking 15 degrees down, and what the
+		// crosshair ray meets straight ahead.
 		var missionCamera = Obj("MissionDetailsCamera");
 		missionCamera.AddComponent<Camera>();
 		Off(missionCamera.AddComponent<SmoothFollow>());
-		Camera mainCamera = Off(At(Obj("MainCamera", tag: "MainCamera"), 0, 2, -6).AddComponent<Camera>());
+		Camera mainCamera = Off(At(Obj("MainCamera", tag: "MainCamera"), 0, 6, -6).AddComponent<Camera>());
 		Camera flyingCam = Off(Obj("FlyingCam").AddComponent<Camera>());
-		Camera zoomCam = Off(At(Obj("zoomCam"), 0, 2, -6).AddComponent<Camera>());
-		At(Obj("building", tag: "building"), 0, 2, 40).AddComponent<BoxCollider>();
+		Camera zoomCam = Off(At(Obj("zoomCam"), 0, 6, -6).AddComponent<Camera>());
+		mainCamera.transform.rotation = zoomCam.transform.rotation = Quaternion.Euler(15, 0, 0);
+		Vector3 target = mainCamera.transform.position + mainCamera.transform.forward * 20;
+		At(Obj("building", tag: "building"), target.x, target.y, target.z).AddComponent<BoxCollider>();
 		var fader = Obj("ImageFader");
 		Off(fader.AddComponent<ImageFader>());
 		Off(fader.AddComponent<Image>());
@@ -256,9 +260,16 @@ public static class Scenes
 		var dropRifleButton = Obj("dropRifleButton", active: false);
 		var outOfAmmoText = Obj("outOfAmmoText", active: false);
 
-		// The hero's parts that animation events switch, the people of the level, and its waypoints.
+		// The hero's attack colliders that animation events switch, each a weapon, the people of the level, and its
+		// waypoints.
 		var arm = Obj("PlayerArm2", tag: "PlayerArm2");
-		foreach (var part in new[] { arm, Obj("PlayerLeg2", tag: "PlayerLeg2"), Obj("batCol", tag: "batCol") }) Off(part.AddComponent<BoxCollider>());
+		foreach (var part in new[] { arm, Obj("PlayerLeg2", tag: "PlayerLeg2"), Obj("batCol", tag: "batCol") })
+		{
+			Off(part.AddComponent<BoxCollider>());
+			var weapon = part.AddComponent<playerWeapon>();
+			weapon.collisionSounds = new[] { part.AddComponent<AudioSource>(), part.AddComponent<AudioSource>(), part.AddComponent<AudioSource>() };
+			weapon.sparkle1 = sparkles;
+		}
 		var pizzaBoy = At(Obj("PizzaBoy", tag: "PizzaBoy"), 0, 0, 30);
 		pizzaBoy.AddComponent<Animator>();
 		var boyInArms = Obj("boyInArms", tag: "boyInArms");
@@ -292,6 +303,7 @@ public static class Scenes
 			p.AddComponent<CharacterController>();
 			p.AddComponent<healthController>().isPlayer = true;
 			var fly = p.AddComponent<FlyingControl>();
+			p.AddComponent<ThirdPersonCharacter>();
 			fly.maxHieght = 5;
 			fly.flyingCam = flyingCam;
 			fly.thirdPersonCam = mainCamera;
@@ -341,9 +353,6 @@ public static class Scenes
 		spawner.finish.gameObject.AddComponent<BoxCollider>();
 		var bat = Obj("bat", tag: "bat");
 		bat.AddComponent<BoxCollider>();
-		var weapon = bat.AddComponent<playerWeapon>();
-		weapon.collisionSounds = new[] { bat.AddComponent<AudioSource>(), bat.AddComponent<AudioSource>(), bat.AddComponent<AudioSource>() };
-		weapon.sparkle1 = sparkles;
 		spawner.BatObj = bat;
 		spawner.RifleObj = Obj("rifle", tag: "rifle");
 		spawner.RifleObj.AddComponent<BoxCollider>();

@@ -1,7 +1,8 @@
-using System.Collections.Generic;
 // Stand-ins for the store-only plug-ins that the game uses (in no package registry): the two touch-input
 // managers read the axes that the host sets, the joystick only holds its switch, the third-person character
-// only its shared flags, the camera follows its target, and the fader is a switch for the HUD.
+// stands a falling hero on the ground (y 0) and ends its flight, the camera follows its target, and the fader
+// is a switch for the HUD.
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace CnControls
@@ -31,6 +32,14 @@ namespace UnityStandardAssets.Characters.ThirdPerson
 	{
 		public static bool m_isFlying;
 		public static bool detectGround = true;
+
+		// While it looks for the ground, a hero that has dropped below it lands there.
+		void Update()
+		{
+			if (!detectGround || transform.position.y >= 0f) return;
+			transform.position = new Vector3(transform.position.x, 0f, transform.position.z);
+			m_isFlying = false;
+		}
 	}
 }
 

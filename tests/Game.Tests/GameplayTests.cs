@@ -162,7 +162,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G10_MeleeButtonsAnimateAndTheBatHurtsEnemies()
+	public void G10_MeleeButtonsAnimateAndTheAttackCollidersHurtEnemies()
 	{
 		Run("send hud PunchBtnPressed", "send hud KickBtnPressed", "send hud BatbtnPressed");
 		Assert.Equal(new[] { 1, 1, 1 }, new[] { "punch", "kick", "throw" }.Select(t => Anim("Player1").triggers[t]));
@@ -172,10 +172,17 @@ public class GameplayTests : Session
 		Assert.False(Get<BoxCollider>("PlayerArm2").enabled || Get<BoxCollider>("PlayerLeg2").enabled || Get<BoxCollider>("batCol").enabled);
 
 		Run("wait 0.1");
-		Run("send bat OnCollisionEnter Enemy(Clone)");
-		Assert.Equal(10f, Get<healthController>("Enemy(Clone)").power);
-		Assert.Single(Obj("bat").GetComponents<AudioSource>(), s => s.isPlaying);
-		Assert.Single(World.Objects, g => g.name.StartsWith("sparkle"));
+		Assert.Equal("no active object named Nosuch", Run("send Player1 OnCollisionEnter Nosuch").Trim());
+		Assert.Equal("PlayerArm2 has no enabled collider", Run("send PlayerArm2 OnCollisionEnter Enemy(Clone)").Trim());
+		float power = 15f;
+		foreach (var (part, enable) in new[] { ("PlayerArm2", "punchColliderEnable"), ("PlayerLeg2", "KickColliderEnable"), ("batCol", "batColliderEnabledAnimationEvent") })
+		{
+			Run("send Player1 " + enable, "send " + part + " OnCollisionEnter Enemy(Clone)");
+			Assert.Equal(power -= 5f, Get<healthController>("Enemy(Clone)").power);
+			Assert.Single(Obj(part).GetComponents<AudioSource>(), s => s.isPlaying);
+			Assert.Single(World.Objects, g => g.name.StartsWith("sparkle"));
+			Run("wait 1.1");
+		}
 	}
 
 	[Fact]
@@ -209,10 +216,13 @@ public class GameplayTests : Session
 		Assert.Equal(2f, Obj("Player1").transform.position.y, 3);
 		Run("wait 4");
 		Assert.InRange(Obj("Player1").transform.position.y, 5f, 5.03f);
-		Run("send Player1 FlyBtn false", "wait 1");
-		Assert.Equal(0.02f, Obj("Player1").transform.position.y, 1);
+		Run("send Player1 FlyBtn false", "wait 1.5");
+		Assert.Equal(0f, Obj("Player1").transform.position.y);
+		Assert.True(Shown("thirdPersonControls") && Shown("ActionButtons"));
+		Assert.False(Shown("flyingControls"));
 
 		Run("send Player1 FlyBtn true", "wait 0.1");
+		Assert.True(Obj("Player1").transform.position.y > 0.05f);
 		Obj("EnemyCar").transform.position = Obj("Player1").transform.position;
 		Run("wait 0.04");
 		Assert.False(Get<FlyingControl>("Player1").canFly);
@@ -271,7 +281,12 @@ public class GameplayTests : Session
 		Assert.Equal("(1.00, 0.00, 0.00)", Obj("ThirdPersonController").transform.forward.ToString());
 		Assert.Equal(1, Anim("ThirdPersonController").triggers["walk"]);
 		int idle = Anim("ThirdPersonController").triggers["idle"];
-		Run("axis Horizontal 0", "wait 0.02");
+		Run("axis Horizontal 0", "axis Vertical -1", "wait 0.02");
+		Assert.Equal("(0.00, 0.00, -1.00)", Obj("ThirdPersonController").transform.forward.ToString());
+		Run("axis Horizontal 1", "wait 0.02");
+		Vector3 both = Obj("ThirdPersonController").transform.forward;
+		Assert.True(both.x > 0.1f && both.z < -0.1f);
+		Run("axis Horizontal 0", "axis Vertical 0", "wait 0.02");
 		Assert.Equal(idle + 1, Anim("ThirdPersonController").triggers["idle"]);
 	}
 
