@@ -57,11 +57,10 @@ public static class Host
 	}
 
 	// A button that is not interactable takes no click, and an object with colliders no collision while none is
-	// enabled. An argument that is neither a number nor true or false names an active object.
+	// enabled.
 	static void Send(string name, string method, string arg)
 	{
 		GameObject target = Active(name);
-		if (arg != null && !float.TryParse(arg, out _) && !bool.TryParse(arg, out _)) Active(arg);
 		Button button = target.GetComponent<Button>();
 		Collider[] colliders = target.GetComponents<Collider>();
 		if (button != null && !button.interactable) Console.WriteLine(name + " is not interactable");

@@ -282,14 +282,16 @@ namespace UnityEngine
 		}
 
 		// Calls the message on the component if it has it; a method that returns IEnumerator runs as a coroutine.
+		// An argument that the method cannot take is the sender's error and is thrown to it, not reported as the game's.
 		internal static bool Send(Component c, string name, object arg = null)
 		{
 			MethodInfo method = Method(c.GetType(), name);
 			if (method == null) return false;
+			ParameterInfo[] parameters = method.GetParameters();
+			object[] args = parameters.Length == 0 ? null : new[] { Convert(arg, parameters[0].ParameterType) };
 			try
 			{
-				ParameterInfo[] parameters = method.GetParameters();
-				object result = method.Invoke(c, parameters.Length == 0 ? null : new[] { Convert(arg, parameters[0].ParameterType) });
+				object result = method.Invoke(c, args);
 				if (result is IEnumerator routine && c is MonoBehaviour owner) StartCoroutine(owner, routine);
 			}
 			catch (Exception e)

@@ -18,6 +18,7 @@ public abstract class Session
 		Constants.selectedMission = 1;
 		Constants.selectedLevel = 1;
 		ThirdPersonCharacter.m_isFlying = false;
+		ThirdPersonCharacter.detectGround = true;
 		RobotTransformation.transformationMode = null;
 		Console.SetOut(output);
 		Host.Start();
