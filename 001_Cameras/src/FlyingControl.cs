@@ -61,10 +61,10 @@ public class FlyingControl : MonoBehaviour
                 float forwardSpeed = CrossPlatformInputManager.GetAxis("Vertical") * fwdSpeed;
                 float rotationy = CrossPlatformInputManager.GetAxis("Horizontal") * rotationSpeed;
 
-                // deltaTime is added to the scaled input rather than multiplied, so the step per
-                // frame does not scale with frame rate and a small drift remains with no input.
-                forwardSpeed += Time.deltaTime;
-                rotationy += Time.deltaTime;
+                // The scaled input is multiplied by deltaTime, so fwdSpeed is units and
+                // rotationSpeed degrees per second whatever the frame rate.
+                forwardSpeed *= Time.deltaTime;
+                rotationy *= Time.deltaTime;
 
                 transform.Translate(0, 0, forwardSpeed);
                 transform.Rotate(0, rotationy, 0);
@@ -221,8 +221,8 @@ public class FlyingControl : MonoBehaviour
 
             if (grabBtnClicked)
             {
-                // The rifle hides the melee buttons but leaves ShootBtn and crossHair as they
-                // were.
+                // The rifle hides the melee buttons and shows ShootBtn and crossHair, which a
+                // bat may have hidden.
                 riflePicked = true;
                 batPicked = false;
                 grabBtnClicked = false;
@@ -237,6 +237,8 @@ public class FlyingControl : MonoBehaviour
                 PunchBtn.SetActive(false);
                 KickBtn.SetActive(false);
                 BatHitBtn.SetActive(false);
+                ShootBtn.SetActive(true);
+                crossHair.SetActive(true);
                 rifle.SetActive(true);
                 armCollider.SetActive(false);
                 zoomBtn.SetActive(true);

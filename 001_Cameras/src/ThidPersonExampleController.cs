@@ -58,6 +58,7 @@ public class ThidPersonExampleController : MonoBehaviour
             gameObject.GetComponent<Animator>().SetTrigger("idle");
         }
         movementVector += Physics.gravity;
+        _characterController.Move(movementVector * Time.deltaTime);
     }
 
     public void playWalkSound()

@@ -10,9 +10,9 @@ public class bgMusic : MonoBehaviour
     {
         sceneLoaded = SceneManager.GetActiveScene();
 
-        // Build index 0, or -1 for scenes outside the build list, keeps this object across loads;
-        // others destroy it.
-        if (sceneLoaded.buildIndex < 1)
+        // Build index 0, or -1 for scenes outside the build list, keeps this object across loads
+        // unless one is kept already; others destroy it.
+        if (sceneLoaded.buildIndex < 1 && FindObjectsOfType<bgMusic>().Length == 1)
         {
             DontDestroyOnLoad(this.gameObject);
         }

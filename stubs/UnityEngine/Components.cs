@@ -9,7 +9,15 @@ namespace UnityEngine
 	public class Collider : Behaviour { }
 	public class BoxCollider : Collider { }
 	public class CapsuleCollider : Collider { public Vector3 center; }
-	public class CharacterController : Collider { }
+	public class CharacterController : Collider
+	{
+		// Moves by motion and stands on the ground, y 0, as the third-person character does.
+		public void Move(Vector3 motion)
+		{
+			Vector3 p = transform.position + motion;
+			transform.position = new Vector3(p.x, p.y < 0f ? 0f : p.y, p.z);
+		}
+	}
 
 	public class Rigidbody : Component
 	{

@@ -61,6 +61,10 @@ public class GameplayTests : Session
 		Run("wait 1.1");
 		Assert.True(Shown("timesUp"));
 		Assert.False(Shown("gameScreen") || Get<EnemyAI>("Enemy(Clone)").enabled);
+
+		PlayerPrefs.SetInt("soundStatus", 0);
+		Run("send hud onRetryPressed", "wait 0.1", "send hud OnDonePressed", "wait 62.1");
+		Assert.True(Shown("timesUp"));
 	}
 
 	[Fact]
@@ -139,6 +143,10 @@ public class GameplayTests : Session
 		Run("wait 70");
 		Assert.Equal(timeLeft, Get<UnityEngine.UI.Image>("timeBar").fillAmount);
 		Assert.False(Shown("timesUp"));
+		Run("send Enemy(Clone) healthDeduct 15", "wait 3.1");
+		Assert.Equal(1, Constants.enemiesKilled);
+		Assert.False(Shown("levelComplete"));
+		Assert.Equal(0, gameData.GetCoins());
 	}
 
 	[Fact]
@@ -198,13 +206,15 @@ public class GameplayTests : Session
 		Assert.Empty(Named("bat"));
 
 		Run("enter Player1 rifle", "send Player1 GrabBtn", "wait 0.1");
-		Assert.True(Shown("playerRifle") && Shown("dropRifleButton") && Shown("zoomBtn"));
+		Assert.True(Shown("playerRifle") && Shown("dropRifleButton") && Shown("zoomBtn") && Shown("ShootBtn") && Shown("CrossHair"));
 		Assert.False(Shown("playerBat") || Shown("KickBtn"));
 		Run("send hud GunDrop");
 		Assert.True(Shown("PunchBtn") && Shown("KickBtn"));
 		Assert.False(Shown("dropRifleButton") || Shown("zoomBtn"));
 		Assert.Null(Obj("playerRifle").transform.parent);
 		Assert.Equal(2f, Get<Rigidbody>("playerRifle").mass);
+		Run("send Player1 punchColliderEnable");
+		Assert.True(Get<BoxCollider>("PlayerArm2").enabled);
 	}
 
 	[Fact]
@@ -214,6 +224,8 @@ public class GameplayTests : Session
 		Assert.True(Shown("flyingControls"));
 		Assert.False(Shown("thirdPersonControls") || Shown("ActionButtons"));
 		Assert.Equal(2f, Obj("Player1").transform.position.y, 3);
+		Run("axis Vertical 1", "wait 1", "axis Vertical 0");
+		Assert.Equal(10f, Obj("Player1").transform.position.z, 2);
 		Run("wait 4");
 		Assert.InRange(Obj("Player1").transform.position.y, 5f, 5.03f);
 		Run("send Player1 FlyBtn false", "wait 1.5");
@@ -280,6 +292,7 @@ public class GameplayTests : Session
 		Run("axis Horizontal 1", "wait 0.02");
 		Assert.Equal("(1.00, 0.00, 0.00)", Obj("ThirdPersonController").transform.forward.ToString());
 		Assert.Equal(1, Anim("ThirdPersonController").triggers["walk"]);
+		Assert.Equal("(-19.98, 0.00, -20.00)", Obj("ThirdPersonController").transform.position.ToString());
 		int idle = Anim("ThirdPersonController").triggers["idle"];
 		Run("axis Horizontal 0", "axis Vertical -1", "wait 0.02");
 		Assert.Equal("(0.00, 0.00, -1.00)", Obj("ThirdPersonController").transform.forward.ToString());

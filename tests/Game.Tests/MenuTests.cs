@@ -107,5 +107,7 @@ public class MenuTests : Session
 		StartLevel(1);
 		Assert.True(music != null);
 		Assert.Single(World.Objects, g => g.name == "bgMusic");
+		Run("send hud onMenuPressed", "wait 0.04");
+		Assert.Same(music, Assert.Single(World.Objects, g => g.name == "bgMusic"));
 	}
 }

@@ -114,8 +114,8 @@ namespace UnityStandardAssets.Cameras
             // the death animation to finish.
             global::Constants.enemiesKilled++;
             // Completion needs an exact match on both enemy and copter counts and does not apply
-            // on escape levels.
-            if (global::Constants.enemiesKilled == global::Constants.totalEnemies && !global::Constants.isEscapeLevel && global::Constants.enemyCoptersKilled ==global::Constants. totalEnemyCopters)
+            // on escape levels or once the level has ended.
+            if (global::Constants.enemiesKilled == global::Constants.totalEnemies && !global::Constants.isEscapeLevel && global::Constants.enemyCoptersKilled ==global::Constants. totalEnemyCopters && !global::Constants.levelComplete)
             {
                 global::Constants.levelComplete = true;
                 hud.reward = hud.reward + hud.levelReward;

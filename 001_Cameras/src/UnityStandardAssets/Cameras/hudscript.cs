@@ -398,17 +398,17 @@ namespace UnityStandardAssets.Cameras
                     }
                 }
             }
-            // The time-up screen is only shown when sound is on.
+            // The time-up screen shows 2 s after the time runs out, with sound on or off.
             if (gameData.GetSoundStatus() == 1)
             {
-                yield return new WaitForSeconds(2.0f);
-                TimeUpFailed();
             }
+            yield return new WaitForSeconds(2.0f);
+            TimeUpFailed();
         }
 
         /// <summary>
         /// Drops the rifle: physics and collider go on and the parent is cleared so it falls
-        /// freely, then rifle controls swap for punch and kick.
+        /// freely, then rifle controls swap for punch, with its arm collider, and kick.
         /// </summary>
         public void GunDrop()
         {
@@ -420,6 +420,7 @@ namespace UnityStandardAssets.Cameras
             FindObjectOfType<FlyingControl>().ZoomedCam.enabled = false;
             FindObjectOfType<FlyingControl>().zoomBtn.SetActive(false);
             FindObjectOfType<FlyingControl>().PunchBtn.SetActive(true);
+            FindObjectOfType<FlyingControl>().armCollider.SetActive(true);
             FindObjectOfType<FlyingControl>().ShootBtn.SetActive(false);
             FindObjectOfType<FlyingControl>().KickBtn.SetActive(true);
             FindObjectOfType<FlyingControl>().dropRifleButton.SetActive(false);
