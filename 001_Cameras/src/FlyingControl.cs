@@ -305,13 +305,13 @@ public class FlyingControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Ammo is decremented before the check, so with rifleAmmo at 10 only 9 bullets fire and the
-    /// shot that reaches 0 shows the out-of-ammo text.
+    /// Ammo is decremented before the check, so with rifleAmmo at 10 all 10 bullets fire and the
+    /// shot after them shows the out-of-ammo text.
     /// </summary>
     public void bulletInstantiate()
     {
         rifleAmmo--;
-        if(rifleAmmo > 0)
+        if(rifleAmmo >= 0)
         {
             RaycastHit hit;
             // The crosshair's transform position is used as the screen point, so the crosshair
@@ -320,14 +320,14 @@ public class FlyingControl : MonoBehaviour
             GameObject bullet;
             bullet = Instantiate(robotBullet, bulletPoint.position, bulletPoint.rotation);
             bullet.GetComponent<BulletScript>().fireSource = this.gameObject;
-            // When the ray hits nothing within 10000, the bullet is still spawned but keeps no
-            // velocity from here.
+            // When the ray hits nothing within 10000, the bullet flies on the way the muzzle
+            // points.
             if (Physics.Raycast(ray.origin, ray.direction, out hit, 10000))
             {
                 bullet.transform.LookAt(hit.point);
-                // 5000 times fixedDeltaTime; with the default 0.02 step this gives a speed of 100.
-                bullet.GetComponent<Rigidbody>().velocity = bullet.transform.forward * 5000 * Time.fixedDeltaTime;
             }
+            // 5000 times fixedDeltaTime; with the default 0.02 step this gives a speed of 100.
+            bullet.GetComponent<Rigidbody>().velocity = bullet.transform.forward * 5000 * Time.fixedDeltaTime;
 
             // Bullets that hit nothing are removed after 5 seconds.
             Destroy(bullet, 5);

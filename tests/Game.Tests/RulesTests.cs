@@ -75,14 +75,14 @@ public class RulesTests : Session
 	}
 
 	[Fact]
-	public void TheRifleFiresNineShotsThenShowsItIsOutOfAmmo()
+	public void TheRifleFiresItsTenShotsThenShowsItIsOutOfAmmo()
 	{
 		Run("enter Player1 rifle", "send Player1 GrabBtn", "wait 0.1");
-		for (int shot = 0; shot < 9; shot++) Run("send Player1 bulletInstantiate");
-		Assert.Equal(9, Count("bullet(Clone)"));
+		for (int shot = 0; shot < 10; shot++) Run("send Player1 bulletInstantiate");
+		Assert.Equal(10, Count("bullet(Clone)"));
 		Assert.False(Shown("outOfAmmoText"));
 		Run("send Player1 bulletInstantiate");
-		Assert.Equal(9, Count("bullet(Clone)"));
+		Assert.Equal(10, Count("bullet(Clone)"));
 		Assert.True(Shown("outOfAmmoText"));
 		Run("wait 2.02");
 		Assert.False(Shown("outOfAmmoText"));

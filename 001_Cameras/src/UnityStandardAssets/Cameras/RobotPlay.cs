@@ -228,8 +228,8 @@ namespace UnityStandardAssets.Cameras
 		}
 		public void OnTriggerExit(Collider other)
 		{
-			// Leaving before the bar is full loses the progress; a full bar is kept.
-			if (FindObjectOfType<hudscript>().parkingBar.fillAmount < 1f)
+			// Leaving the finish before the bar is full loses the progress; a full bar is kept.
+			if (other.gameObject.CompareTag("Finish") && FindObjectOfType<hudscript>().parkingBar.fillAmount < 1f)
 			{
 				FindObjectOfType<hudscript>().parkingBar.fillAmount = 0f;
 				FindObjectOfType<hudscript>().ParkingBarBG.gameObject.SetActive(false);

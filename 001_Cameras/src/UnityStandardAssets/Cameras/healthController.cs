@@ -82,7 +82,7 @@ namespace UnityStandardAssets.Cameras
                             StartCoroutine(PlayerGap());
 
                         }
-                        else
+                        else if (!isPlayer)
                         {
                             StartCoroutine(EnemyGap());
                         }

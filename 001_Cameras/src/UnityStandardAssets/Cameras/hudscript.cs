@@ -514,7 +514,7 @@ namespace UnityStandardAssets.Cameras
         public GameObject bulletPrefab;
         /// <summary>
         /// Spawns one bullet per spawn point; each aims at what the crosshair ray hits and, without
-        /// a hit, gets no velocity set here.
+        /// a hit, flies on the way its spawn point faces.
         /// </summary>
         public void DoFire()
         {
@@ -528,9 +528,9 @@ namespace UnityStandardAssets.Cameras
                 if (Physics.Raycast(ray.origin, ray.direction, out hit, 10000f))
                 {
                     go.transform.LookAt(hit.point);
-                    // Speed 5000 × fixed step, e.g. 5000 × 0.02 = 100 units per second.
-                    go.GetComponent<Rigidbody>().velocity = go.transform.forward * 5000 * Time.fixedDeltaTime;
                 }
+                // Speed 5000 × fixed step, e.g. 5000 × 0.02 = 100 units per second.
+                go.GetComponent<Rigidbody>().velocity = go.transform.forward * 5000 * Time.fixedDeltaTime;
                 // Every bullet is removed after 5 seconds whether or not it hit.
                 Destroy(go, 5f);
             }
