@@ -27,7 +27,7 @@ public class ExplosionObject : MonoBehaviour {
 				// Offsets run -1.0 to 0.9 in x and z and -1.0 to 1.9 in y, so debris starts biased
 				// upward.
 				Vector3 pos = new Vector3(Random.Range(-10,10),Random.Range(-10,20),Random.Range(-10,10)) / 10.0f;
-				GameObject inst = (GameObject)Instantiate(Prefab, transform.position + pos, transform.rotation);
+				GameObject inst = Instantiate(Prefab, transform.position + pos, transform.rotation);
 				Destroy(inst, LifeTimeObject);
 				
 				//scale

@@ -317,8 +317,7 @@ public class FlyingControl : MonoBehaviour
             // The crosshair's transform position is used as the screen point, so the crosshair
             // must sit in screen-space coordinates.
             Ray ray = ZoomedCam.ScreenPointToRay(crossHair.transform.position);
-            GameObject bullet;
-            bullet = Instantiate(robotBullet, bulletPoint.position, bulletPoint.rotation);
+            GameObject bullet = Instantiate(robotBullet, bulletPoint.position, bulletPoint.rotation);
             bullet.GetComponent<BulletScript>().fireSource = this.gameObject;
             // When the ray hits nothing within 10000, the bullet flies on the way the muzzle
             // points.

@@ -59,8 +59,7 @@ public class RandomWaypoints : MonoBehaviour
 						// is random and may repeat the current one.
 						if (Vector3.Distance(waypoints[currentWaypoint].transform.position, transform.position) <= agent.stoppingDistance)
 						{
-								int rndWayoint = Random.Range(0, waypoints.Length);
-								currentWaypoint = rndWayoint;  // goto a random waypoint.
+								currentWaypoint = Random.Range(0, waypoints.Length);  // goto a random waypoint.
 						}
 					}
 				}else
@@ -69,8 +68,7 @@ public class RandomWaypoints : MonoBehaviour
 					
 					if (Vector3.Distance(waypoints[currentWaypoint].transform.position, transform.position) <= agent.stoppingDistance)
 					{
-							int rndWayoint = Random.Range(0, waypoints.Length);
-							currentWaypoint = rndWayoint;  // goto a random waypoint.
+							currentWaypoint = Random.Range(0, waypoints.Length);  // goto a random waypoint.
 					}
 				}
 				

@@ -50,7 +50,6 @@ public class ThidPersonExampleController : MonoBehaviour
             _transform.forward = movementVector;
             gameObject.GetComponent<Animator>().SetTrigger("walk");
             playWalkSound();
-            var f = 0.5f;
         }
         else
         {
@@ -79,12 +78,10 @@ public class ThidPersonExampleController : MonoBehaviour
         RaycastHit hit;
         // The crosshair position is read as a screen point, so it must be in screen pixels.
         Ray raycast = mainCamera.ScreenPointToRay(crossHair.transform.position);
-        bool bHit = Physics.Raycast(raycast.origin, raycast.direction, out hit, 10000);
         // No bullet is fired unless the ray hits a collider within 10000 units.
-        if (bHit)
+        if (Physics.Raycast(raycast.origin, raycast.direction, out hit, 10000))
         {
-            GameObject bulletObject;
-            bulletObject = Instantiate(robotBullet, bulletPoint.position, bulletPoint.rotation);
+            GameObject bulletObject = Instantiate(robotBullet, bulletPoint.position, bulletPoint.rotation);
             bulletObject.GetComponent<BulletScript>().fireSource = gameObject;
             bulletObject.transform.LookAt(hit.point);
             // The player also turns to face the target.

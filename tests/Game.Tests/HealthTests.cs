@@ -22,7 +22,7 @@ public class HealthTests
 		enemy.AddComponent<Animator>();
 		enemy.AddComponent<EnemyAI>().enabled = false;
 		var health = enemy.AddComponent<healthController>();
-		World.Step(0.02f);
+		World.Step(World.FrameLength);
 
 		GameObject first = Bullet(shooter);
 		World.SendMessage(first, "OnCollisionEnter", enemy);
@@ -37,7 +37,7 @@ public class HealthTests
 		Assert.Equal(10f, health.power);
 		World.SendMessage(Bullet(shooter), "OnCollisionEnter", enemy);
 		Assert.Equal(5f, health.power);
-		World.Step(0.02f);
+		World.Step(World.FrameLength);
 		Assert.True(own != null);
 	}
 }

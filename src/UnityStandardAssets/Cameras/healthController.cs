@@ -76,9 +76,9 @@ namespace UnityStandardAssets.Cameras
 
                         // A player death sets levelComplete so that later deaths cannot show a
                         // second end screen.
-                        if (isPlayer && !global::Constants.levelComplete)
+                        if (isPlayer && !Constants.levelComplete)
                         {
-                            global::Constants.levelComplete = true;
+                            Constants.levelComplete = true;
                             StartCoroutine(PlayerGap());
 
                         }
@@ -112,12 +112,12 @@ namespace UnityStandardAssets.Cameras
 
             // The count only rises after the 3-second delay, so the level-complete test waits for
             // the death animation to finish.
-            global::Constants.enemiesKilled++;
+            Constants.enemiesKilled++;
             // Completion needs an exact match on both enemy and copter counts and does not apply
             // on escape levels or once the level has ended.
-            if (global::Constants.enemiesKilled == global::Constants.totalEnemies && !global::Constants.isEscapeLevel && global::Constants.enemyCoptersKilled ==global::Constants. totalEnemyCopters && !global::Constants.levelComplete)
+            if (Constants.enemiesKilled == Constants.totalEnemies && !Constants.isEscapeLevel && Constants.enemyCoptersKilled == Constants.totalEnemyCopters && !Constants.levelComplete)
             {
-                global::Constants.levelComplete = true;
+                Constants.levelComplete = true;
                 hud.reward = hud.reward + hud.levelReward;
                 hud.DisplayLevelComplete();
             }
