@@ -357,7 +357,7 @@ public static class Scenes
 		spawner.RifleObj = Obj("rifle", tag: "rifle");
 		spawner.RifleObj.AddComponent<BoxCollider>();
 
-		// What the jobs touch besides.
+		// The fire, the enemy car, the teleport, an enemy copter and the menu music.
 		At(Obj("fire", tag: "fire"), 8, 0, -4).AddComponent<BoxCollider>();
 		var car = At(Obj("EnemyCar", tag: "EnemyCar"), 12, 0, 0);
 		car.AddComponent<BoxCollider>();

@@ -14,7 +14,7 @@ public class GameplayTests : Session
 	static Animator Anim(string name) { return Get<Animator>(name); }
 
 	[Fact]
-	public void G1_TheLevelIsBuiltFromItsDefinition()
+	public void TheLevelIsBuiltFromItsDefinition()
 	{
 		Assert.True(Shown("Player1"));
 		Assert.False(Shown("Player2"));
@@ -30,7 +30,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G2_TheIntroShowsTheMissionThenStartsTheLevel()
+	public void TheIntroShowsTheMissionThenStartsTheLevel()
 	{
 		Run("wait 5");
 		Assert.False(Get<Camera>("MissionDetailsCamera").enabled);
@@ -52,7 +52,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G3_WhenTheTimeRunsOutTheTimeUpScreenShows()
+	public void WhenTheTimeRunsOutTheTimeUpScreenShows()
 	{
 		Run("wait 8.05", "wait 1");
 		Assert.Equal(59f / 60f, Get<UnityEngine.UI.Image>("timeBar").fillAmount, 4);
@@ -68,7 +68,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G4_PauseStopsTimeAndResumeRestoresIt()
+	public void PauseStopsTimeAndResumeRestoresIt()
 	{
 		Run("send hud OnDonePressed", "wait 2.02", "send hud PauseGame", "wait 5");
 		Assert.Equal(58f / 60f, Get<UnityEngine.UI.Image>("timeBar").fillAmount, 4);
@@ -81,7 +81,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G5_MenuNextAndRetryLoadTheirScenes()
+	public void MenuNextAndRetryLoadTheirScenes()
 	{
 		Run("send hud onNextPressed", "wait 0.1");
 		Assert.StartsWith("Level 2:", Text("instructions"));
@@ -93,7 +93,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G6_EveryGunFiresBulletsThatKnowTheirShooter()
+	public void EveryGunFiresBulletsThatKnowTheirShooter()
 	{
 		Run("key S", "wait 0.3");
 		Assert.Empty(Named("bullet(Clone)"));
@@ -111,7 +111,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G7_BulletsKillAnEnemyAndTheLastKillCompletesTheLevel()
+	public void BulletsKillAnEnemyAndTheLastKillCompletesTheLevel()
 	{
 		Run("wait 8.5");
 		for (int shot = 0; shot < 3; shot++) Run("send Player1 FireAction", "wait 0.5", "send bullet(Clone) OnCollisionEnter Enemy(Clone)", "wait 0.6");
@@ -126,7 +126,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G8_EnemyAttacksKillThePlayerAndTheLevelFails()
+	public void EnemyAttacksKillThePlayerAndTheLevelFails()
 	{
 		Run("send hud OnDonePressed");
 		Get<healthController>("Player1").power = 10;
@@ -150,7 +150,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G9_EnemiesPatrolChaseAndAttack()
+	public void EnemiesPatrolChaseAndAttack()
 	{
 		Run("send hud OnDonePressed", "wait 1");
 		GameObject enemy = Obj("Enemy(Clone)");
@@ -170,7 +170,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G10_MeleeButtonsAnimateAndTheAttackCollidersHurtEnemies()
+	public void MeleeButtonsAnimateAndTheAttackCollidersHurtEnemies()
 	{
 		Run("send hud PunchBtnPressed", "send hud KickBtnPressed", "send hud BatbtnPressed");
 		Assert.Equal(new[] { 1, 1, 1 }, new[] { "punch", "kick", "throw" }.Select(t => Anim("Player1").triggers[t]));
@@ -194,7 +194,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G11_WeaponsArePickedUpAndTheRifleDropped()
+	public void WeaponsArePickedUpAndTheRifleDropped()
 	{
 		Run("enter Player1 bat", "wait 0.02");
 		Assert.True(Shown("weaponSwitchBtn"));
@@ -218,7 +218,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G12_TheHeroFliesUpToItsCeilingAndFallsWhenItStops()
+	public void TheHeroFliesUpToItsCeilingAndFallsWhenItStops()
 	{
 		Run("send Player1 FlyBtn true", "wait 2");
 		Assert.True(Shown("flyingControls"));
@@ -241,7 +241,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G13_FireBurnsFiveHealthAtOnceAndEverySecond()
+	public void FireBurnsFiveHealthAtOnceAndEverySecond()
 	{
 		Run("enter Player1 fire", "wait 0.02");
 		Assert.Equal(95f, Get<healthController>("Player1").power);
@@ -252,7 +252,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G14_OnTheFinishWithEveryEnemyKilledTheLevelCompletes()
+	public void OnTheFinishWithEveryEnemyKilledTheLevelCompletes()
 	{
 		Run("send hud OnDonePressed");
 		Constants.enemiesKilled = Constants.totalEnemies;
@@ -266,7 +266,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G15_ACompletedLevelPaysAndUnlocksTheNext()
+	public void ACompletedLevelPaysAndUnlocksTheNext()
 	{
 		Run("send hud DisplayLevelComplete");
 		Assert.Equal(1000, gameData.GetCoins());
@@ -278,7 +278,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G16_RammingDestroysTheEnemyCarOnce()
+	public void RammingDestroysTheEnemyCarOnce()
 	{
 		Run("send Player1 OnControllerColliderHit EnemyCar");
 		Assert.True(Get<CarDestruction>("EnemyCar").isDestroyed);
@@ -287,7 +287,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G17_TheThirdPersonControllerTurnsToTheInputAndWalks()
+	public void TheThirdPersonControllerTurnsToTheInputAndWalks()
 	{
 		Run("axis Horizontal 1", "wait 0.02");
 		Assert.Equal("(1.00, 0.00, 0.00)", Obj("ThirdPersonController").transform.forward.ToString());
@@ -304,7 +304,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G18_HudControlsAndAnimationEvents()
+	public void HudControlsAndAnimationEvents()
 	{
 		Run("send hud HideUI");
 		Assert.False(Shown("Joystick") || Shown("robotControls"));
@@ -330,7 +330,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G19_EffectsRunAndRemoveThemselves()
+	public void EffectsRunAndRemoveThemselves()
 	{
 		Run("send hud PauseGame", "send hud DoFire", "wait 1");
 		GameObject bullet = Assert.Single(Named("bullet(Clone)"));
@@ -351,7 +351,7 @@ public class GameplayTests : Session
 	}
 
 	[Fact]
-	public void G20_TheTeleportLoadsItsSceneThreeSecondsLater()
+	public void TheTeleportLoadsItsSceneThreeSecondsLater()
 	{
 		Run("enter Player1 Teleport", "wait 2.9");
 		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);

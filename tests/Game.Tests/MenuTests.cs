@@ -7,7 +7,7 @@ public class MenuTests : Session
 	static bool Part(string owner, string name) { return Obj(owner).transform.Find(name).gameObject.activeSelf; }
 
 	[Fact]
-	public void M1_MenuAsksForAdsShowsTheSavedCashAndCanWipeIt()
+	public void MenuAsksForAdsShowsTheSavedCashAndCanWipeIt()
 	{
 		Assert.Equal("Cash: $0", Text("Wallet"));
 		PlayerPrefs.SetInt("cash", 250);
@@ -23,7 +23,7 @@ public class MenuTests : Session
 	}
 
 	[Fact]
-	public void M2_PlayOpensCharacterSelectionAndBackUndoesIt()
+	public void PlayOpensCharacterSelectionAndBackUndoesIt()
 	{
 		Assert.Contains("ad: interstitial 2", Run("send menus OnplayBtn"));
 		Assert.True(Shown("playerSelection"));
@@ -34,7 +34,7 @@ public class MenuTests : Session
 	}
 
 	[Fact]
-	public void M3_CharactersAreBoughtWithCashAndSelected()
+	public void CharactersAreBoughtWithCashAndSelected()
 	{
 		Run("send menus OnplayBtn", "wait 0.02");
 		Assert.True(Part("character1", "BuyBtn") && Part("character2", "Locked"));
@@ -52,7 +52,7 @@ public class MenuTests : Session
 	}
 
 	[Fact]
-	public void M4_MissionsUpToTheSavedOneOpenTheirLevelPanels()
+	public void MissionsUpToTheSavedOneOpenTheirLevelPanels()
 	{
 		PlayerPrefs.SetInt("currentMission", 2);
 		Run("send menus OnplayBtn", "wait 0.02", "send character1 BuyBtnPressed", "send character1 SelectPlayer", "wait 0.02");
@@ -71,7 +71,7 @@ public class MenuTests : Session
 	}
 
 	[Fact]
-	public void M5_OnlyUnlockedLevelsStartAndGoThroughTheLoadingScene()
+	public void OnlyUnlockedLevelsStartAndGoThroughTheLoadingScene()
 	{
 		Assert.True(Interactable("level1"));
 		Assert.False(Interactable("level2"));
@@ -83,7 +83,7 @@ public class MenuTests : Session
 	}
 
 	[Fact]
-	public void M6_ExitAsksAndYesQuits()
+	public void ExitAsksAndYesQuits()
 	{
 		Assert.Contains("ad: interstitial 0", Run("send menus OnExitPressed"));
 		Assert.True(Shown("ExitDialogue"));
@@ -94,14 +94,14 @@ public class MenuTests : Session
 	}
 
 	[Fact]
-	public void M7_StoreLinksOpenThePackageAndDeveloperPages()
+	public void StoreLinksOpenThePackageAndDeveloperPages()
 	{
 		Assert.Contains("open URL https://play.google.com/store/apps/details?id=com.example.robotgame", Run("send menus OnRateUsPressed"));
 		Assert.Contains("open URL https://play.google.com/store/apps/developer?id=", Run("send menus more_apps"));
 	}
 
 	[Fact]
-	public void M8_TheMenuMusicOutlivesSceneLoadsAndNoSecondOneStays()
+	public void TheMenuMusicOutlivesSceneLoadsAndNoSecondOneStays()
 	{
 		GameObject music = Obj("bgMusic");
 		StartLevel(1);
